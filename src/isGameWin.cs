@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class isGameWin : MonoBehaviour
+{
+    public bool gameWin;
+}
