@@ -74,6 +74,8 @@ public class AdPurchaseBall1 : MonoBehaviour, IUnityAdsListener
         // again.
         Advertisement.RemoveListener(this);
         fakeStore.SetActive(true);
+        loadingText = FindObjectOfType<LoadingText>();
+        playerMenu = FindObjectOfType<PlayerMenu>();
         loadPanel.SetActive(false);
         // The daily reset runs asynchronously, so the counters read below can still be yesterday's
         // values on the first frame.
@@ -212,8 +214,6 @@ public class AdPurchaseBall1 : MonoBehaviour, IUnityAdsListener
                 if (PlayerPrefs.GetInt("DailyUsedAd")<25)
                 {
                     loadPanel.SetActive(true);
-                    // loadingText is never assigned in this class, so this call depends on that
-                    // field being set.
                     loadingText.StartCoroutine("LoadText");
                     Advertisement.Show(placement);
                     audioManager.PauseTheme();

@@ -24,6 +24,7 @@ public class AdsManager : MonoBehaviour, IUnityAdsListener
     void Start()
     {
         Advertisement.RemoveListener(this);
+        loadingText = FindObjectOfType<LoadingText>();
         loadPanel.SetActive(false);
         Init();
         GameObject camerasManager = GameObject.Find("changeCheckpoint");

@@ -57,6 +57,29 @@ public abstract class GameTest : IDisposable
         return Add<UnityEngine.UI.Text>("label", t => t.text = text);
     }
 
+    /// <summary>
+    /// The persistent music and sound objects of the "Main" scene, with their theme and sounds.
+    /// </summary>
+    protected static MusicManager Audio()
+    {
+        MusicManager music = Add<MusicManager>("MusicManager", m =>
+        {
+            m.MusicOff = Add<UnityEngine.UI.Image>("musicOff");
+            m.sounds = new[] { new Sound1 { name = "Theme", loop = true } };
+        });
+        Add<AudioManager>("AudioManager", a => a.sounds = new[] { new Sound1 { name = "buttonSound" }, new Sound1 { name = "gemSound" }, new Sound1 { name = "Portal" } });
+        return music;
+    }
+
+    protected static fader Fader()
+    {
+        return Add<fader>("fader", f =>
+        {
+            f.image = Add<UnityEngine.UI.Image>("fade");
+            f.curve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
+        });
+    }
+
     protected static void Frames(int count, float deltaTime = 0.1f)
     {
         for (int i = 0; i < count; i++)
@@ -107,6 +130,23 @@ public abstract class GameTest : IDisposable
             new Thread(() => Answer(listener, date)) { IsBackground = true }.Start();
         }
         HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
+        served = 0;
+    }
+
+    static int served;
+
+    /// <summary>
+    /// Runs frames until the internet has answered that many requests, and a few more for the
+    /// answers to reach the scripts.
+    /// </summary>
+    protected static void Answered(int requests)
+    {
+        FramesUntil(() => served >= requests);
+        for (int i = 0; i < 5; i++)
+        {
+            Engine.Frame(0.02f);
+            Thread.Sleep(20);
+        }
     }
 
     static void Answer(TcpListener listener, string date)
@@ -119,6 +159,7 @@ public abstract class GameTest : IDisposable
             stream.ReadAtLeast(request, 1, false);
             byte[] response = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nDate: " + date + "\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
             stream.Write(response, 0, response.Length);
+            Interlocked.Increment(ref served);
         }
     }
 }
