@@ -44,8 +44,8 @@ public class SwipeMenu : MonoBehaviour
         {
             if (scroll_pos < pos[x] + (distance / 2) && scroll_pos > pos[x] - (distance / 2))
             {
-                // A factor of 0 leaves the selected child's scale unchanged.
-                transform.GetChild(x).localScale = Vector2.Lerp(transform.GetChild(x).localScale, new Vector2(1f,1f), 0f);
+                // The selected child grows back toward full size, a tenth of the gap each frame.
+                transform.GetChild(x).localScale = Vector2.Lerp(transform.GetChild(x).localScale, new Vector2(1f,1f), 0.1f);
                 for(int q = 0; q < pos.Length; q++)
                 {
                     if (q != x)

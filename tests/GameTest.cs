@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -52,9 +53,9 @@ public abstract class GameTest : IDisposable
         return panel;
     }
 
-    protected static UnityEngine.UI.Text Label(string text = "")
+    protected static Text Label(string text = "")
     {
-        return Add<UnityEngine.UI.Text>("label", t => t.text = text);
+        return Add<Text>("label", t => t.text = text);
     }
 
     /// <summary>
@@ -64,7 +65,7 @@ public abstract class GameTest : IDisposable
     {
         MusicManager music = Add<MusicManager>("MusicManager", m =>
         {
-            m.MusicOff = Add<UnityEngine.UI.Image>("musicOff");
+            m.MusicOff = Add<Image>("musicOff");
             m.sounds = new[] { new Sound1 { name = "Theme", loop = true } };
         });
         Add<AudioManager>("AudioManager", a => a.sounds = new[] { new Sound1 { name = "buttonSound" }, new Sound1 { name = "gemSound" }, new Sound1 { name = "Portal" } });
@@ -75,7 +76,7 @@ public abstract class GameTest : IDisposable
     {
         return Add<fader>("fader", f =>
         {
-            f.image = Add<UnityEngine.UI.Image>("fade");
+            f.image = Add<Image>("fade");
             f.curve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
         });
     }
