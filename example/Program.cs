@@ -165,7 +165,7 @@ public static class Program
         {
             Add<MainData>("MainData", m => m.GetSave = new saveData { PlayerPurchase = new bool[10] });
             Add<GemsController>("GemsController", g => g.gemsData = new GemsData { gems = new bool[30] });
-            musicManager = Add<MusicManager>("MusicManager", m =>
+            Add<MusicManager>("MusicManager", m =>
             {
                 m.MusicOff = Add<Image>("MusicOffIcon");
                 m.sounds = new[] { new Sound1 { name = "Theme", clip = new AudioClip(), loop = true } };

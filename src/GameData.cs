@@ -14,7 +14,7 @@ public class GameData : MonoBehaviour
         Load();
     }
 
-    public void Load()
+    void Load()
     {
         string path = Path.Combine(Application.persistentDataPath, "player.bytes");
         if (File.Exists(path))

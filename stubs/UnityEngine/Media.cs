@@ -1,7 +1,6 @@
 // Stand-in for Unity's engine: audio, animation, rendering and collider components, kept as state
 // only (no sound, picture or physics), and the inspector attributes.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -41,10 +40,10 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-
-        public void SetTextureOffset(string name, Vector2 value) => offsets[name] = value;
-        public Vector2 GetTextureOffset(string name) => offsets.TryGetValue(name, out Vector2 value) ? value : Vector2.zero;
+        // Nothing is rendered, so a texture offset has nothing to move.
+        public void SetTextureOffset(string name, Vector2 value)
+        {
+        }
     }
 
     public class Renderer : Component
