@@ -18,7 +18,7 @@ public static class Program
     static LevelButton levelButton;
     static ConfirmPanel confirmPanel;
     static TextMeshProUGUI countdown;
-    static GameObject ball, camera, checkpoint, portal;
+    static GameObject ball, camera, checkpoint, portal, noLives;
     static GameObject[] characters, platforms, effects;
 
     public static void Main(string[] args)
@@ -53,6 +53,12 @@ public static class Program
         Run(0.1f);
         Tap("Play", confirmPanel.Play);
         Run(1.5f);
+        if (noLives.activeSelf)
+        {
+            Print("no lives left: the no-lives panel shows");
+            Leave();
+            return;
+        }
         Print("countdown " + countdown.text + ", " + Array.Find(characters, c => c.activeSelf).name + " on " + Array.Find(platforms, p => p.activeSelf).name + " with " + Array.Find(effects, e => e.activeSelf).name + " under " + RenderSettings.skybox.name);
         Run(1f);
         Print("countdown " + countdown.text);
@@ -70,6 +76,11 @@ public static class Program
         Run(2f);
         Print("ball at " + ball.transform.position + ", camera at " + camera.transform.position);
 
+        Leave();
+    }
+
+    static void Leave()
+    {
         Console.WriteLine("> the player leaves the game");
         MainData.mainData.gameObject.SendMessage("OnApplicationFocus", false);
         GemsController.gemsController.gameObject.SendMessage("OnApplicationFocus", false);
@@ -191,7 +202,8 @@ public static class Program
         else if (scene == "LevelSelect")
         {
             Add<GameData>("GameData");
-            Add<lifeSystem>("LifeSystem", l => l.NoLivePanel = Make("NoLivePanel", false));
+            noLives = Make("NoLivePanel", false);
+            Add<lifeSystem>("LifeSystem", l => l.NoLivePanel = noLives);
             fader sceneFader = Fader();
             GameObject panel = Make("ConfirmPanel", false);
             confirmPanel = panel.AddComponent<ConfirmPanel>();
