@@ -81,6 +81,40 @@ public abstract class GameTest : IDisposable
         });
     }
 
+    protected gamecontroller controller;
+    protected player ball;
+    protected ChangeCheckpoint checkpoint;
+
+    /// <summary>
+    /// A level at game over: its controller and panels, the ball and the checkpoint.
+    /// </summary>
+    protected void Level(int gems)
+    {
+        Add<MainData>("MainData", m => m.GetSave = new saveData { gems = gems });
+        controller = Add<gamecontroller>("GameController", c =>
+        {
+            c.gameObject.tag = "GameController";
+            c.GOverPanel = Panel("GOverPanel", true);
+            c.GameOverWithoutAds = Panel("GameOverWithoutAds");
+            c.InsufficientGemsPanel = Panel("InsufficientGemsPanel");
+            c.AdErrorPanel = Panel("AdErrorPanel");
+            c.NoAdPanel = Panel("NoAdPanel", true);
+            c.PauseButton = Panel("PauseButton");
+            c.GemToUse = Label("x 1");
+            c.GemToUse1 = Label("x 1");
+            c.gameover = true;
+        });
+        ball = Add<player>("Ball", p =>
+        {
+            p.gameObject.tag = "Player";
+            p.gameObject.AddComponent<Collider>();
+            p.tapButton = Panel("tapButton");
+            p.countText = Label();
+        });
+        checkpoint = Add<ChangeCheckpoint>("changeCheckpoint", c => c.spawnPoint = Panel("spawnPoint"));
+        checkpoint.spawnPoint.transform.position = new Vector3(0f, 1f, 50f);
+    }
+
     protected static void Frames(int count, float deltaTime = 0.1f)
     {
         for (int i = 0; i < count; i++)

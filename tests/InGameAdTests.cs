@@ -8,38 +8,15 @@ using Xunit;
 /// </summary>
 public class InGameAdTests : GameTest
 {
-    gamecontroller controller;
-    player ball;
-    ChangeCheckpoint checkpoint;
     AdsManager ads;
     GameObject loadPanel;
     Text loading;
     MusicManager music;
 
-    void Level()
+    void AdLevel()
     {
-        Add<MainData>("MainData", m => m.GetSave = new saveData());
         music = Audio();
-        controller = Add<gamecontroller>("GameController", c =>
-        {
-            c.gameObject.tag = "GameController";
-            c.GOverPanel = Panel("GOverPanel", true);
-            c.GameOverWithoutAds = Panel("GameOverWithoutAds");
-            c.InsufficientGemsPanel = Panel("InsufficientGemsPanel");
-            c.AdErrorPanel = Panel("AdErrorPanel");
-            c.NoAdPanel = Panel("NoAdPanel", true);
-            c.PauseButton = Panel("PauseButton");
-            c.GemToUse = Label("x 1");
-            c.GemToUse1 = Label("x 1");
-            c.gameover = true;
-        });
-        ball = Add<player>("Ball", p =>
-        {
-            p.gameObject.tag = "Player";
-            p.tapButton = Panel("tapButton");
-            p.countText = Label();
-        });
-        checkpoint = Add<ChangeCheckpoint>("changeCheckpoint", c => c.spawnPoint = Panel("spawnPoint"));
+        Level(0);
         loadPanel = Panel("loadPanel", true);
         loading = Add<LoadingText>("LoadingText", l => l.load = Label("Loading"), loadPanel.transform).load;
         ads = Add<AdsManager>("AdsManager", a => a.loadPanel = loadPanel);
@@ -55,7 +32,7 @@ public class InGameAdTests : GameTest
     public void AWatchedAdRevivesTheBallAtTheRespawnPoint()
     {
         Internet("Mon, 14 Dec 2026 10:00:00 GMT");
-        Level();
+        AdLevel();
         Answered(1);
 
         ads.showAd();
@@ -83,7 +60,7 @@ public class InGameAdTests : GameTest
     public void OfflineOrPastTheDailyLimitNoAdShowsAndTheReviveFails()
     {
         Internet(null);
-        Level();
+        AdLevel();
         ads.showAd();
         FramesUntil(() => PlayerPrefs.HasKey("adIsShown"));
         Assert.False(loadPanel.activeSelf);
@@ -95,7 +72,7 @@ public class InGameAdTests : GameTest
         Internet("Mon, 14 Dec 2026 10:00:00 GMT");
         PlayerPrefs.SetInt("DailyUsedAd", 25);
         PlayerPrefs.DeleteKey("adIsShown");
-        Level();
+        AdLevel();
         Answered(1);
         ads.showAd();
         FramesUntil(() => PlayerPrefs.HasKey("adIsShown"));
@@ -108,7 +85,7 @@ public class InGameAdTests : GameTest
     public void CancellingTheAdCountsNothingAndTheCountdownEndsTheRun()
     {
         Internet("Mon, 14 Dec 2026 10:00:00 GMT");
-        Level();
+        AdLevel();
         Answered(1);
         ads.showAd();
         FramesUntil(() => loadPanel.activeSelf);
@@ -129,7 +106,7 @@ public class InGameAdTests : GameTest
     [Fact]
     public void NoAdOnOfferShowsTheLastChanceCountdown()
     {
-        Level();
+        AdLevel();
         checkpoint.AdFail();
         Assert.False(controller.NoAdPanel.activeSelf);
         Assert.True(controller.GameOverWithoutAds.activeSelf);

@@ -8,35 +8,6 @@ using Xunit;
 /// </summary>
 public class LevelTests : GameTest
 {
-    gamecontroller controller;
-    player ball;
-    ChangeCheckpoint checkpoint;
-
-    void Level(int gems)
-    {
-        Add<MainData>("MainData", m => m.GetSave = new saveData { gems = gems });
-        controller = Add<gamecontroller>("GameController", c =>
-        {
-            c.gameObject.tag = "GameController";
-            c.GOverPanel = Panel("GOverPanel", true);
-            c.GameOverWithoutAds = Panel("GameOverWithoutAds");
-            c.InsufficientGemsPanel = Panel("InsufficientGemsPanel");
-            c.PauseButton = Panel("PauseButton");
-            c.GemToUse = Label("x 1");
-            c.GemToUse1 = Label("x 1");
-        });
-        ball = Add<player>("Ball", p =>
-        {
-            p.gameObject.tag = "Player";
-            p.gameObject.AddComponent<Collider>();
-            p.tapButton = Panel("tapButton");
-            p.countText = Label();
-        });
-        checkpoint = Add<ChangeCheckpoint>("changeCheckpoint", c => c.spawnPoint = Panel("spawnPoint"));
-        checkpoint.spawnPoint.transform.position = new Vector3(0f, 1f, 50f);
-        Frames(1);
-    }
-
     void Fall()
     {
         ball.transform.position = new Vector3(0f, -20f, 60f);
@@ -47,6 +18,7 @@ public class LevelTests : GameTest
     public void GemsReviveAtTheCheckpointForOneTwoThenFour()
     {
         Level(7);
+        Frames(1);
         checkpoint.gameObject.SendMessage("OnTriggerEnter", ball.GetComponent<Collider>());
         int[] left = { 6, 4, 0 };
         string[] price = { "x 2", "x 4", "x 4" };
@@ -70,6 +42,7 @@ public class LevelTests : GameTest
     public void TooFewGemsShowTheirPanelAndAReviveStopsTheCountdown()
     {
         Level(1);
+        Frames(1);
         GameObject other = Panel("other", true);
         other.AddComponent<Collider>();
         checkpoint.gameObject.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
