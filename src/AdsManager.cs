@@ -50,6 +50,10 @@ public class AdsManager : MonoBehaviour, IUnityAdsListener
         // The game-over panel is hidden before the connectivity result arrives, even if no ad ends
         // up being shown.
         Gamecontroller.GOverPanel.SetActive(false);
+        if (!initialized)
+        {
+            Init();
+        }
         
         StartCoroutine(CheckInternetConnection((isConnected) => {
         if (isConnected) {
@@ -142,6 +146,7 @@ public class AdsManager : MonoBehaviour, IUnityAdsListener
             if (isConnected) {
                 Advertisement.AddListener(this);
                 Advertisement.Initialize("YOUR_GAME_ID", true);
+                initialized = true;
             } else {
                 Debug.Log("I'm here");
             }
@@ -149,7 +154,6 @@ public class AdsManager : MonoBehaviour, IUnityAdsListener
         }));
         
         
-        initialized = true;
     }
 
 
@@ -159,6 +163,8 @@ public class AdsManager : MonoBehaviour, IUnityAdsListener
         loadPanel.SetActive(false);
         Gamecontroller.GameOverWithoutAds.SetActive(true);
         Player.StartCoroutine("CountText1");
+        // The listener goes, so the next showAd initializes again.
+        initialized = false;
         Advertisement.RemoveListener(this);
     }
 

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -97,17 +98,28 @@ public class ChangeCheckpoint : MonoBehaviour
 
     public void AdSave()
     {
+        // Only this ad's result decides the revive, so the flag an earlier ad left is cleared.
+        PlayerPrefs.DeleteKey("adIsShown");
         adsManager.showAd();
-        // The revive depends on the "adIsShown" flag from the ads code; when it is set, s1 runs
-        // two seconds later.
-        if(PlayerPrefs.GetInt("adIsShown") == 1)
+        StartCoroutine(AdResult());
+
+        // The revive waits for the "adIsShown" flag that the ads code sets once the ad has
+        // finished, failed or been refused; when it is 1, s1 runs two seconds later.
+        IEnumerator AdResult()
         {
-            Invoke("s1", 2f);
-        }
-        else
-        {
-            Gamecontroller.GOverPanel.SetActive(false);
-            Gamecontroller.AdErrorPanel.SetActive(true);
+            while (!PlayerPrefs.HasKey("adIsShown"))
+            {
+                yield return null;
+            }
+            if(PlayerPrefs.GetInt("adIsShown") == 1)
+            {
+                Invoke("s1", 2f);
+            }
+            else
+            {
+                Gamecontroller.GOverPanel.SetActive(false);
+                Gamecontroller.AdErrorPanel.SetActive(true);
+            }
         }
         
     }

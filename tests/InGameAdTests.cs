@@ -35,7 +35,7 @@ public class InGameAdTests : GameTest
         AdLevel();
         Answered(1);
 
-        ads.showAd();
+        checkpoint.AdSave();
         Assert.False(controller.GOverPanel.activeSelf);
         FramesUntil(() => loadPanel.activeSelf);
         Assert.Equal("Loading.", loading.text);
@@ -43,16 +43,14 @@ public class InGameAdTests : GameTest
         Frames(1);
         Assert.False(loadPanel.activeSelf);
         Assert.True(ThemePlaying);
-        Assert.Equal(1, PlayerPrefs.GetInt("adIsShown"));
         Assert.Equal(1, PlayerPrefs.GetInt("DailyUsedAd"));
-
-        checkpoint.AdSave();
         Frames(19);
         Assert.Equal(-20f, ball.transform.position.y);
         Frames(2);
         Assert.Equal(0f, ball.transform.position.y);
         Assert.False(controller.gameover);
         Assert.True(ball.tapButton.activeSelf);
+        Assert.False(controller.AdErrorPanel.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("isAdSave"));
     }
 
@@ -61,12 +59,17 @@ public class InGameAdTests : GameTest
     {
         Internet(null);
         AdLevel();
-        ads.showAd();
-        FramesUntil(() => PlayerPrefs.HasKey("adIsShown"));
+        checkpoint.AdSave();
+        FramesUntil(() => controller.AdErrorPanel.activeSelf);
         Assert.False(loadPanel.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("adIsShown"));
+
+        // Back online, the ads initialize, so a second tap revives.
+        Internet("Mon, 14 Dec 2026 10:00:00 GMT");
         checkpoint.AdSave();
-        Assert.True(controller.AdErrorPanel.activeSelf);
+        Answered(2);
+        checkpoint.AdSave();
+        FramesUntil(() => PlayerPrefs.GetInt("isAdSave") == 1);
 
         Engine.Reset();
         Internet("Mon, 14 Dec 2026 10:00:00 GMT");
