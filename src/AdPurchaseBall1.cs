@@ -492,7 +492,7 @@ public class AdPurchaseBall1 : MonoBehaviour, IUnityAdsListener
         Debug.Log("oldDate:" + PlayerPrefs.GetString("oldDate"));
 
         // The first time the date differs from the stored one, all daily counters and the Ad1 to
-        // Ad5 flags are cleared.
+        // Ad5 flags are cleared and their cover buttons hidden.
         if (PlayerPrefs.GetString("oldDate")!=currentDate)
         {
             PlayerPrefs.SetString("oldDate", currentDate);
@@ -507,6 +507,11 @@ public class AdPurchaseBall1 : MonoBehaviour, IUnityAdsListener
             PlayerPrefs.SetInt("Ad3",0);
             PlayerPrefs.SetInt("Ad4",0);
             PlayerPrefs.SetInt("Ad5",0);
+            fakeButton1.SetActive(false);
+            fakeButton2.SetActive(false);
+            fakeButton3.SetActive(false);
+            fakeButton4.SetActive(false);
+            fakeButton5.SetActive(false);
         }
 
 
@@ -554,12 +559,10 @@ public class AdPurchaseBall1 : MonoBehaviour, IUnityAdsListener
             if (isConnected) {
                 Advertisement.AddListener(this);
                 Advertisement.Initialize("YOUR_GAME_ID", true);
+                initialized = true;
             } else {
                 Debug.Log("I'm here");
             }
         }));
-        // This is set before the connection check finishes, so it stays true even when the device
-        // is offline.
-        initialized = true;
     }
 }

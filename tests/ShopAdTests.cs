@@ -122,6 +122,7 @@ public class ShopAdTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("DailyUsedAd"));
         Assert.Equal(0, PlayerPrefs.GetInt("BallUsedAds"));
         Assert.Equal(0, PlayerPrefs.GetInt("Ad3"));
+        Assert.False(shop.fakeButton3.activeSelf);
 
         Engine.Reset();
         PlayerPrefs.SetInt("DailyUsedAd", 3);
@@ -146,7 +147,11 @@ public class ShopAdTests : GameTest
 
         Internet(Today);
         shop.StoreMenu();
-        FramesUntil(() => !shop.fakeStore.activeSelf);
+        shop.showShopAd();
+        Answered(3);
+        Assert.False(shop.fakeStore.activeSelf);
+        shop.showShopAd();
+        FramesUntil(() => shop.coinPurchasePanel.activeSelf);
     }
 
     [Fact]
