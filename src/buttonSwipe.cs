@@ -26,6 +26,7 @@ public class ButtonSwipe : MonoBehaviour {
     void Start()
     {
         rectTransform = GetComponent<RectTransform>();
+        endPosition = new Vector3(rectTransform.anchoredPosition.x, 0, 0);
         prevButton.SetActive(false);
         next.onClick.AddListener(Next);
         prev.onClick.AddListener(Prev);
@@ -41,12 +42,12 @@ public class ButtonSwipe : MonoBehaviour {
     {
         if(currentPage < totalPage-1)
         {
-            // The start is read from the current position, so pressing during a slide moves
-            // relative to a position in the middle of the slide.
+            // The slide starts where the content stands and ends a page past the last target, so
+            // pressing during a slide still ends on a page.
             startPosition = new Vector3(rectTransform.anchoredPosition.x, 0,0);
             // Each page is 800 units wide, so there are four pages, 0 to 3, and the last one sits
             // at minus 2400.
-            endPosition =  new Vector3(rectTransform.anchoredPosition.x - 800 , 0, 0);
+            endPosition =  new Vector3(endPosition.x - 800 , 0, 0);
             StartCoroutine(LerpObject());
 
             currentPage++;
@@ -65,7 +66,7 @@ public class ButtonSwipe : MonoBehaviour {
         if(currentPage > 0)
         {
             startPosition = new Vector3(rectTransform.anchoredPosition.x, 0,0);
-            endPosition =  new Vector3(rectTransform.anchoredPosition.x + 800 , 0, 0);
+            endPosition =  new Vector3(endPosition.x + 800 , 0, 0);
             StartCoroutine(LerpObject());
 
             currentPage--;

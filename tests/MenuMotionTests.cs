@@ -31,8 +31,9 @@ public class MenuMotionTests : GameTest
         Assert.False(swipe.nextButton.activeSelf);
         Assert.True(swipe.prevButton.activeSelf);
         swipe.prev.onClick.Invoke();
+        swipe.prev.onClick.Invoke();
         Frames(3);
-        Assert.Equal(-1600f, content.anchoredPosition.x);
+        Assert.Equal(-800f, content.anchoredPosition.x);
         Assert.True(swipe.nextButton.activeSelf);
     }
 
