@@ -154,6 +154,8 @@ public class freeGem : MonoBehaviour
         }
         else
         {
+            // While the gem waits, no time is counted toward the next one.
+            timerForLife = 0;
             PlayerPrefs.SetString("GemUpdateTime", System.DateTime.Now.ToString());
         }
     }
@@ -185,6 +187,8 @@ public class freeGem : MonoBehaviour
         if (gems > 0)
         {
             gems--;
+            // The hour toward the next gem starts now, also for a later start of the app.
+            PlayerPrefs.SetString("GemUpdateTime", System.DateTime.Now.ToString());
             MainData.mainData.GetSave.gems++;
             FindObjectOfType<AudioManager>().Play("gemSound");
             Stars.SetActive(true);

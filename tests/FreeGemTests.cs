@@ -63,5 +63,13 @@ public class FreeGemTests : GameTest
         free.Gem();
         free.Gem();
         Assert.Equal(4, MainData.mainData.GetSave.gems);
+
+        // A gem that waited hours and is then claimed: the next one is an hour away.
+        Engine.Reset();
+        PlayerPrefs.SetInt("FreeGems", 1);
+        PlayerPrefs.SetString("GemUpdateTime", DateTime.Now.AddHours(-5).ToString());
+        Shop().Gem();
+        Engine.Reset();
+        Assert.True(Shop().NotActive.activeSelf);
     }
 }
