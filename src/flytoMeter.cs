@@ -3,13 +3,22 @@ using UnityEngine;
 public class flytoMeter : MonoBehaviour
 {
     public GameObject meter;
+    bool fly;
     void OnTriggerEnter(Collider other)
     {
         if (other.gameObject.CompareTag("meter"))
         {
-            // Runs once per trigger entry, so it moves only a small step toward the meter.
-            transform.position = Vector3.Lerp(transform.position, meter.transform.position, 1.5f * Time.deltaTime);
+            fly = true;
         }
         
+    }
+
+    void Update()
+    {
+        // Once the meter is touched, it moves a step toward the meter each frame.
+        if (fly)
+        {
+            transform.position = Vector3.Lerp(transform.position, meter.transform.position, 1.5f * Time.deltaTime);
+        }
     }
 }

@@ -102,6 +102,8 @@ public class LevelTests : GameTest
         Level(0);
         GameObject exit = Panel("exit", true);
         exit.transform.position = new Vector3(5f, 0f, 100f);
+        exit.tag = "meter";
+        flytoMeter coin = Add<flytoMeter>("coin", f => f.meter = exit);
         PortalManager portal = Add<PortalManager>("portal", p =>
         {
             p.otherPortal = exit;
@@ -113,6 +115,7 @@ public class LevelTests : GameTest
             c.SmoothTime = 0.3f;
         });
         Frames(1);
+        coin.gameObject.SendMessage("OnTriggerEnter", exit.AddComponent<Collider>());
         Assert.True(gem0.gameObject.activeSelf);
         Assert.False(gem1.gameObject.activeSelf);
 
@@ -121,5 +124,6 @@ public class LevelTests : GameTest
         Frames(30);
         Assert.InRange(camera.transform.position.z, 100f, 100.1f);
         Assert.InRange(camera.transform.position.y, 1.2f, 1.3f);
+        Assert.InRange(coin.transform.position.z, 99f, 100f);
     }
 }
