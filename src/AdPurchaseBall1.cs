@@ -379,7 +379,7 @@ public class AdPurchaseBall1 : MonoBehaviour, IUnityAdsListener
 
             audioManager.PlayTheme();
         }
-        else if (showResult == ShowResult.Failed)
+        else if (showResult == ShowResult.Failed || showResult == ShowResult.Skipped)
         {
             loadPanel.SetActive(false);
             ErrorPanel.SetActive(true);
@@ -402,7 +402,7 @@ public class AdPurchaseBall1 : MonoBehaviour, IUnityAdsListener
     //CHECK INTERNET CONNECTION
     IEnumerator CheckInternetConnection(Action<bool> action)
     {
-        UnityWebRequest request = new UnityWebRequest("http://google.com");
+        using UnityWebRequest request = new UnityWebRequest("http://google.com");
         yield return request.SendWebRequest();
         if(request.error != null) {
             action(false);
@@ -483,7 +483,7 @@ public class AdPurchaseBall1 : MonoBehaviour, IUnityAdsListener
     /// </summary>
     private IEnumerator GetInternetDate()
     {
-        UnityWebRequest request = new UnityWebRequest("http://google.com");
+        using UnityWebRequest request = new UnityWebRequest("http://google.com");
         yield return request.SendWebRequest();
         // If the request fails, the header is null and Parse throws, so no reset happens.
         DateTime userDate = DateTime.Parse((request.GetResponseHeader("date")));

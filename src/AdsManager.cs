@@ -102,7 +102,7 @@ public class AdsManager : MonoBehaviour, IUnityAdsListener
             
         }
         
-        else if (showResult == ShowResult.Failed)
+        else if (showResult == ShowResult.Failed || showResult == ShowResult.Skipped)
         {
             loadPanel.SetActive(false);
             PlayerPrefs.SetInt("adIsShown", 0);
@@ -127,7 +127,7 @@ public class AdsManager : MonoBehaviour, IUnityAdsListener
 
     IEnumerator CheckInternetConnection(System.Action<bool> action)
     {
-        UnityWebRequest request = new UnityWebRequest("http://google.com");
+        using UnityWebRequest request = new UnityWebRequest("http://google.com");
         yield return request.SendWebRequest();
         if(request.error != null) {
             action(false);

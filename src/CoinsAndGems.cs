@@ -21,9 +21,12 @@ public class CoinsAndGems : MonoBehaviour
     /// </summary>
     void LoadData()
     {
-        if (CoinsText != null || GemsText != null)
+        if (CoinsText != null)
         {
             CoinsText.text = " "+mainData.GetSave.totalCoins.ToString();
+        }
+        if (GemsText != null)
+        {
             GemsText.text = " "+mainData.GetSave.gems.ToString();
         }
     }

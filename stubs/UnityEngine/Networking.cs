@@ -12,7 +12,7 @@ namespace UnityEngine.Networking
     {
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         readonly string url;
         readonly Dictionary<string, string> headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
@@ -54,6 +54,13 @@ namespace UnityEngine.Networking
         public string GetResponseHeader(string name)
         {
             return headers.TryGetValue(name, out string value) ? value : null;
+        }
+
+        /// <summary>
+        /// Nothing native to release here: each request's HttpClient is disposed when it ends.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 }
