@@ -43,6 +43,7 @@ public class InGameAdTests : GameTest
         Frames(1);
         Assert.False(loadPanel.activeSelf);
         Assert.True(ThemePlaying);
+        Assert.Equal(1, PlayerPrefs.GetInt("adIsShown"));
         Assert.Equal(1, PlayerPrefs.GetInt("DailyUsedAd"));
         Frames(19);
         Assert.Equal(-20f, ball.transform.position.y);
