@@ -104,7 +104,7 @@ public class ChangeCheckpoint : MonoBehaviour
         StartCoroutine(AdResult());
 
         // The revive waits for the "adIsShown" flag that the ads code sets once the ad has
-        // finished, failed or been refused; when it is 1, s1 runs two seconds later.
+        // finished, failed or been refused; when it is 1, SaveMeAfterAd runs two seconds later.
         IEnumerator AdResult()
         {
             while (!PlayerPrefs.HasKey("adIsShown"))
@@ -113,7 +113,7 @@ public class ChangeCheckpoint : MonoBehaviour
             }
             if(PlayerPrefs.GetInt("adIsShown") == 1)
             {
-                Invoke("s1", 2f);
+                Invoke("SaveMeAfterAd", 2f);
             }
             else
             {
@@ -124,7 +124,7 @@ public class ChangeCheckpoint : MonoBehaviour
         
     }
 
-    void s1()
+    void SaveMeAfterAd()
     {
         Player.transform.position = respawn;
         Gamecontroller.gameover = false;
