@@ -27,13 +27,13 @@ public class AdsManager : MonoBehaviour, IUnityAdsListener
         loadingText = FindObjectOfType<LoadingText>();
         loadPanel.SetActive(false);
         Init();
-        GameObject camerasManager = GameObject.Find("changeCheckpoint");
-        if (camerasManager != null)
+        GameObject checkpointObject = GameObject.Find("changeCheckpoint");
+        if (checkpointObject != null)
         {
-            changeCheckpoint = camerasManager.GetComponent<ChangeCheckpoint>();
+            changeCheckpoint = checkpointObject.GetComponent<ChangeCheckpoint>();
         }
 
-        if (camerasManager == null)
+        if (checkpointObject == null)
         {
             Debug.Log("Cannot Find checkpoint Script");
         }
