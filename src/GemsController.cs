@@ -42,9 +42,7 @@ public class GemsController : MonoBehaviour
     public void GemSave()
     {
         string path = Path.Combine(Application.persistentDataPath, "Gemdata.bytes");
-        GemsData data = new GemsData();
-        data = gemsData;
-        File.WriteAllText(path, JsonUtility.ToJson(data));
+        File.WriteAllText(path, JsonUtility.ToJson(gemsData));
         Debug.Log("Saved");
     }
 

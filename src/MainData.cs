@@ -48,9 +48,7 @@ public class MainData : MonoBehaviour
     public void Save()
     {
         string path = Path.Combine(Application.persistentDataPath, "data.bytes");
-        saveData data = new saveData();
-        data = GetSave;
-        File.WriteAllText(path, JsonUtility.ToJson(data));
+        File.WriteAllText(path, JsonUtility.ToJson(GetSave));
         Debug.Log("Saved");
     }
 
