@@ -486,7 +486,7 @@ public class AdPurchaseBall1 : MonoBehaviour, IUnityAdsListener
         using UnityWebRequest request = new UnityWebRequest("http://google.com");
         yield return request.SendWebRequest();
         // If the request fails, the header is null and Parse throws, so no reset happens.
-        DateTime userDate = DateTime.Parse((request.GetResponseHeader("date")));
+        DateTime userDate = DateTime.Parse(request.GetResponseHeader("date"));
         currentDate = userDate.ToString("yyyy-MM-dd");
         Debug.Log("CurrentDate:"+currentDate);
         Debug.Log("oldDate:" + PlayerPrefs.GetString("oldDate"));

@@ -54,7 +54,7 @@ public class freeGem : MonoBehaviour
         }
         if (Gamecontroller == null)
         {
-            Debug.Log("Cannot Find " + "Gamecontroller" + " Script");
+            Debug.Log("Cannot Find Gamecontroller Script");
         }
     }
 
