@@ -247,7 +247,7 @@ public class AdPurchaseBall1 : MonoBehaviour, IUnityAdsListener
                 Ball1Text.text = PlayerPrefs.GetInt("Ball1Ad")+"/25";
                 // When the goal is reached, the key is deleted, so the stored count returns to 0
                 // while the in-memory count stays at 25.
-                if (Ball1Ad==25)
+                if (Ball1Ad==Ball1AdCount)
                 {
                     playerMenu.BuyButtons[6].SetActive(false);
                     ballPurchasePanel.SetActive(true);
