@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 11: one free gem an hour, its timer label, and claiming it.
+/// One free gem an hour, its timer label, and claiming it.
 /// </summary>
 public class FreeGemTests : GameTest
 {

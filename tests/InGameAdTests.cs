@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 9: the in-game ad, and the revive by ad after game over.
+/// The in-game ad, and the revive by ad after game over.
 /// </summary>
 public class InGameAdTests : GameTest
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 7: the level select's confirm panel and the lives it spends.
+/// The level select's confirm panel and the lives it spends.
 /// </summary>
 public class LevelSelectTests : GameTest
 {

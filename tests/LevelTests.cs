@@ -3,8 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 8, 12 and 13: the revive with gems and the checkpoint, the chosen character, and the level
-/// pieces.
+/// The revive with gems and the checkpoint, the chosen character, and the level pieces.
 /// </summary>
 public class LevelTests : GameTest
 {

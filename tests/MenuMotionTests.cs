@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 14: the page buttons, the snapping swipe menu, the loading dots and the 3-2-1 countdown.
+/// The page buttons, the snapping swipe menu, the loading dots and the 3-2-1 countdown.
 /// </summary>
 public class MenuMotionTests : GameTest
 {

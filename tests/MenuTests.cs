@@ -4,8 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 4, 5 and 6: scene changes from the menus, the music and sound switches, the coin and gem
-/// labels.
+/// Scene changes from the menus, the music and sound switches, the coin and gem labels.
 /// </summary>
 public class MenuTests : GameTest
 {

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 10: the shop's ads for balls, coins and gems, their daily limits and reset.
+/// The shop's ads for balls, coins and gems, their daily limits and reset.
 /// </summary>
 public class ShopAdTests : GameTest
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 2 and 3: the first run's preferences and starting data, and the loading screen.
+/// The first run's preferences and starting data, and the loading screen.
 /// </summary>
 public class StartTests : GameTest
 {
